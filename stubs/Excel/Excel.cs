@@ -18,9 +18,10 @@ namespace Microsoft.Office.Interop.Excel
         public Workbook Open(string file)
         {
             Workbook workbook = new Workbook();
-            using (FileStream stream = File.OpenRead(Workbook.Local(file)))
+            file = Workbook.Local(file);
+            using (FileStream stream = File.OpenRead(file))
                 workbook.Sheets.book = new HSSFWorkbook(stream);
-            workbook.Name = Path.GetFileName(Workbook.Local(file));
+            workbook.Name = Path.GetFileName(file);
             workbook.workbooks = this;
             Add(workbook);
             return workbook;
@@ -40,9 +41,10 @@ namespace Microsoft.Office.Interop.Excel
 
         public void SaveAs(string file)
         {
-            using (FileStream stream = File.Create(Local(file)))
+            file = Local(file);
+            using (FileStream stream = File.Create(file))
                 Sheets.book.Write(stream);
-            Name = Path.GetFileName(Local(file));
+            Name = Path.GetFileName(file);
         }
 
         public void Close(bool SaveChanges)
