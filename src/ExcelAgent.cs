@@ -59,7 +59,9 @@ namespace WPFExcelReport
 
         public void Close()
         {
-            workbook.Close(false);
+            if (workbook != null)
+                workbook.Close(false);
+            workbook = null;
         }
     }
 }

@@ -115,8 +115,8 @@ namespace WPFExcelReport
                 destfolder = SetFolder(Root, @"品种资料");
 
                 string timenow = DateTime.Now.Year.ToString() +
-                DateTime.Now.Month.ToString() +
-                DateTime.Now.Day.ToString()
+                DateTime.Now.Month.ToString("00") +
+                DateTime.Now.Day.ToString("00")
                 ;
 
                 string ordernumer = @"品种资料" + timenow;
@@ -203,6 +203,8 @@ namespace WPFExcelReport
             catch (Exception ex)
             {
                 Tracer.Error(ex.StackTrace, ex);
+                exAgent.Close();
+                throw;
             }
 
             return Filename;

@@ -36,6 +36,14 @@ public class ExportTests
         Assert.Equal("TW2001", sheet.GetRow(2).GetCell(1).StringCellValue);
         Assert.Equal("65PES35CO", sheet.GetRow(3).GetCell(12).StringCellValue);
         Assert.Equal("红", sheet.GetRow(3).GetCell(20).StringCellValue);
+        Assert.EndsWith("品种资料" + DateTime.Now.ToString("yyyyMMdd") + ".xls", m_Analyse.filename);
+
+        // An export whose template can't be opened keeps the earlier report.
+        string path = ReflectionStudio.Core.PathHelper.ApplicationPath;
+        ReflectionStudio.Core.PathHelper.ApplicationPath = root;
+        m_Analyse.WriteExcelReport("Test");
+        ReflectionStudio.Core.PathHelper.ApplicationPath = path;
+        Assert.True(File.Exists(m_Analyse.filename));
         Directory.Delete(root, true);
     }
 }
