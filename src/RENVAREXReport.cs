@@ -56,9 +56,6 @@ namespace WPFExcelReport
         {
             try
             {
-                int x = xStart;
-                int y = yStart;
-
                 DataTable tabAR = setSoruce.Tables["WASTAMM"];                
 
                 DataTable tableEX = new DataTable();
@@ -87,7 +84,7 @@ namespace WPFExcelReport
 
                 tableEX.Merge(tabAR,false,MissingSchemaAction.Ignore);
 
-                exAgent.DataTableToExcel(tableEX, 3, 1);
+                exAgent.DataTableToExcel(tableEX, xStart, yStart);
                 
             }
 
