@@ -131,26 +131,22 @@ namespace WPFExcelReport
 
         private void ServerShareFile(string KRS, string year, string month, string ordernumer, string fileType)
         {
-            string destfile;
             string srcfile = "";
 
-            string orderno = ordernumer;
             try
             {
 
-                filename = destfolder + @"\" + orderno + @".xls";
-
-                destfile = filename;
+                filename = destfolder + @"\" + ordernumer + @".xls";
 
                 srcfile = CreateFile(ordernumer);
 
 
-                if (File.Exists(destfile))
+                if (File.Exists(filename))
                 {
-                    File.Delete(destfile);
+                    File.Delete(filename);
                 }
 
-                File.Move(srcfile, destfile);
+                File.Move(srcfile, filename);
 
                 if (fileType == "OpenExcel")
                 {
@@ -179,13 +175,12 @@ namespace WPFExcelReport
             try
             {
                 string KRS ="";
-                string ordernumer = orderno ;
 
                 exAgent.Open(TemplatePath);
 
                 exAgent.Company = strCompany;
                 exAgent.strExcelFile = strExcelFile;
-                exAgent.CreateNewSheet(orderno + ".xls", this.Standard, ordernumer, KRS, "");
+                exAgent.CreateNewSheet(orderno + ".xls", this.Standard, orderno, KRS, "");
 
                 Filename = exAgent.FileName;
 
