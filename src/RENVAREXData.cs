@@ -24,17 +24,17 @@ namespace WPFExcelReport
 
         }
 
-        public DataSet GetVK02(DataRow dwABPOS)
+        public DataSet GetVK02(DataRow dwUI)
         {
             DataSet setAB;
             DataSet setRetr = new DataSet();
 
             string tablename = "WASTAMM";
-            string strSTAFF = dwABPOS["STAFF"].ToString().Trim().Replace("'", "''");
-            string strCOLL = dwABPOS["COLL"].ToString().Trim().Replace("'", "''");
-            string strARTICLE = dwABPOS["ARTICLE"].ToString().Trim().Replace("'", "''");
-            string strCUSTOMER = dwABPOS["CUSTOMER"].ToString().Trim().Replace("'", "''");
-            string strDESCR = dwABPOS["DESCR"].ToString().Trim().Replace("'", "''");
+            string strSTAFF = dwUI["STAFF"].ToString().Trim().Replace("'", "''");
+            string strCOLL = dwUI["COLL"].ToString().Trim().Replace("'", "''");
+            string strARTICLE = dwUI["ARTICLE"].ToString().Trim().Replace("'", "''");
+            string strCUSTOMER = dwUI["CUSTOMER"].ToString().Trim().Replace("'", "''");
+            string strDESCR = dwUI["DESCR"].ToString().Trim().Replace("'", "''");
 
             try
             {
